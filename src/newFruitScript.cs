@@ -43,6 +43,7 @@ public class newFruitScript : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 Anchor = Camera.main.ScreenToWorldPoint(Input.mousePosition).x;
+                finger = Anchor;
             }
             //當拖曳的時候：
             if (Input.GetMouseButton(0))

@@ -81,6 +81,21 @@ public class JobTests
     }
 
     [Fact]
+    public void TapDropsTheNextFruitWhereItWaits()
+    {
+        Load("game");
+        Host.Run("down 725");
+        Host.Run("move 1000");
+        Host.Run("move 1000");
+        Host.Run("up");
+        Host.Run("wait 0.5");
+        GameObject next = Waiting();
+        Host.Run("down 725");
+        Host.Run("up");
+        Assert.Equal(0f, next.transform.position.x, 2);
+    }
+
+    [Fact]
     public void FirstFloorContactPlaysTheGroundClipOnce()
     {
         Load("game");
