@@ -12,7 +12,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Host
 {
-    public const string Help = "commands: down X, move X, up, wait SECONDS, click PATH";
+    const string Help = "commands: down X, move X, up, wait SECONDS, click PATH";
 
     public static void Main(string[] args)
     {
