@@ -7,8 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public class TwinklingButton : MonoBehaviour
 {
-    private float Timer = 1.2f;
-    private int d = 1;//負責判斷正負
+    private float scale = 1.2f;
+    private int direction = 1;//負責判斷正負
     void Start()
     {
     }
@@ -16,25 +16,25 @@ public class TwinklingButton : MonoBehaviour
     void Update()
     {
         //每一幀都給他-0幾
-        Timer -= Time.deltaTime * 0.1f * d;
+        scale -= Time.deltaTime * 0.1f * direction;
  
         //進入畫面就會不斷遞減，直到最小為0.95
-        if (Timer < 0.95f)
+        if (scale < 0.95f)
         {
             //歸零為0.95
-            Timer = 0.95f;
+            scale = 0.95f;
             //反向
-            d *= -1;//進入反向擴大
+            direction *= -1;//進入反向擴大
         }
         //擴大到最大值1.05
-        else if( Timer > 1.05f)
+        else if( scale > 1.05f)
         {
             //歸零
-            Timer = 1.05f;
+            scale = 1.05f;
             //反向
-            d *= -1;//縮小
+            direction *= -1;//縮小
         }
         //每一幀都要賦予
-        transform.localScale = new Vector3(Timer, Timer, 1);
+        transform.localScale = new Vector3(scale, scale, 1);
     }
 }
