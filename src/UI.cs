@@ -33,13 +33,13 @@ public class UI : MonoBehaviour
             _traditonaryScore += traditonary[0];
         }
         //千
-        int qian = (int)(score / 1000);
+        int qian = score / 1000;
         //百
-        int bai = (int)((score - qian * 1000) / 100);
+        int bai = (score - qian * 1000) / 100;
         //十
-        int shi = (int)((score - qian * 1000 - bai * 100) / 10);
+        int shi = (score - qian * 1000 - bai * 100) / 10;
         //个
-        int ge = (int)(score - qian * 1000 - bai * 100 - shi * 10);
+        int ge = score - qian * 1000 - bai * 100 - shi * 10;
         //单个成绩
         if (qian != 0)
         {
@@ -87,13 +87,13 @@ public class UI : MonoBehaviour
             _traditonaryScore += traditonary[0];
         }
         //千
-        int qian = (int)(score / 1000);
+        int qian = score / 1000;
         //百
-        int bai = (int)((score - qian * 1000) / 100);
+        int bai = (score - qian * 1000) / 100;
         //十
-        int shi = (int)((score - qian * 1000 - bai * 100) / 10);
+        int shi = (score - qian * 1000 - bai * 100) / 10;
         //个
-        int ge = (int)(score - qian * 1000 - bai * 100 - shi * 10);
+        int ge = score - qian * 1000 - bai * 100 - shi * 10;
         //单个成绩
         if (qian != 0)
         {
@@ -127,7 +127,7 @@ public class UI : MonoBehaviour
         }
         // Showing the panel is what makes Update freeze time from the next frame on.
         gameOverPanel.SetActive(true);
-        GameObject.Find("Canvas/gameOverPanel/finalScore").GetComponent<Text>().text = ("最終得分:") + _traditonaryScore;
+        GameObject.Find("Canvas/gameOverPanel/finalScore").GetComponent<Text>().text = "最終得分:" + _traditonaryScore;
     }
 
     /// <summary>
