@@ -9,9 +9,9 @@ public class UI : MonoBehaviour
     /// <summary>
     /// Formal digit characters indexed by digit value 0 to 9.
     /// </summary>
-    private char[] traditonary = new char[10] { '零', '壹', '贰', '叁', '肆', '伍', '陆', '柒', '捌', '玖' };
+    private char[] formalDigits = new char[10] { '零', '壹', '贰', '叁', '肆', '伍', '陆', '柒', '捌', '玖' };
     private float warningTime = 0f;
-    private bool flag = true;
+    private bool running = true;
     void Start()
     {
         score = 0;
@@ -22,15 +22,15 @@ public class UI : MonoBehaviour
     /// <summary>
     /// Adds points and redraws the score label; the split assumes the total stays below 10000.
     /// </summary>
-    public void addScore(int adsc)
+    public void addScore(int points)
     {
-        score += adsc;
-        string _traditonaryScore;
-        _traditonaryScore = "";
+        score += points;
+        string formalScore;
+        formalScore = "";
         // A zero total would otherwise produce an empty string.
         if (score == 0)
         {
-            _traditonaryScore += traditonary[0];
+            formalScore += formalDigits[0];
         }
         //千
         int qian = score / 1000;
@@ -43,35 +43,35 @@ public class UI : MonoBehaviour
         //单个成绩
         if (qian != 0)
         {
-            _traditonaryScore += traditonary[qian];
-            _traditonaryScore += "仟";
+            formalScore += formalDigits[qian];
+            formalScore += "仟";
         }
         //百位
         if (bai != 0)
         {
-            _traditonaryScore += traditonary[bai];
-            _traditonaryScore += "佰";
+            formalScore += formalDigits[bai];
+            formalScore += "佰";
         }
         else if (qian != 0 && (shi != 0 || ge != 0))
         {
-            _traditonaryScore += "零";
+            formalScore += "零";
         }
         //十位
         if (shi != 0)
         {
-            _traditonaryScore += traditonary[shi];
-            _traditonaryScore += "拾";
+            formalScore += formalDigits[shi];
+            formalScore += "拾";
         }
         else if (bai != 0 && ge != 0)
         {
-            _traditonaryScore += "零";
+            formalScore += "零";
         } 
         //个位
         if (ge != 0)
         {
-            _traditonaryScore += traditonary[ge];
+            formalScore += formalDigits[ge];
         }
-        GameObject.Find("Canvas/score").GetComponent<Text>().text = _traditonaryScore + "分";
+        GameObject.Find("Canvas/score").GetComponent<Text>().text = formalScore + "分";
     }
 
     /// <summary>
@@ -80,11 +80,11 @@ public class UI : MonoBehaviour
     /// </summary>
     public void gameOver()
     {
-        string _traditonaryScore;
-        _traditonaryScore = "";
+        string formalScore;
+        formalScore = "";
         if (score == 0)
         {
-            _traditonaryScore += traditonary[0];
+            formalScore += formalDigits[0];
         }
         //千
         int qian = score / 1000;
@@ -97,37 +97,37 @@ public class UI : MonoBehaviour
         //单个成绩
         if (qian != 0)
         {
-            _traditonaryScore += traditonary[qian];
-            _traditonaryScore += "仟";
+            formalScore += formalDigits[qian];
+            formalScore += "仟";
         }
         //百位
         if (bai != 0)
         {
-            _traditonaryScore += traditonary[bai];
-            _traditonaryScore += "佰";
+            formalScore += formalDigits[bai];
+            formalScore += "佰";
         }
         else if(qian != 0 && (shi != 0 || ge != 0))
         {
-            _traditonaryScore += "零";
+            formalScore += "零";
         }
         //十位
         if (shi != 0)
         {
-            _traditonaryScore += traditonary[shi];
-            _traditonaryScore += "拾";
+            formalScore += formalDigits[shi];
+            formalScore += "拾";
         }
         else if(bai != 0 && ge != 0)
         {
-            _traditonaryScore += "零";
+            formalScore += "零";
         }
         //个位
         if (ge != 0)
         {
-            _traditonaryScore += traditonary[ge];
+            formalScore += formalDigits[ge];
         }
         // Showing the panel is what makes Update freeze time from the next frame on.
         gameOverPanel.SetActive(true);
-        GameObject.Find("Canvas/gameOverPanel/finalScore").GetComponent<Text>().text = "最終得分:" + _traditonaryScore;
+        GameObject.Find("Canvas/gameOverPanel/finalScore").GetComponent<Text>().text = "最終得分:" + formalScore;
     }
 
     /// <summary>
@@ -142,7 +142,7 @@ public class UI : MonoBehaviour
     void Update()
     {
         warningTime -= Time.deltaTime;
-        flag = true;
+        running = true;
         if(warningTime>0)
         {
             line.SetActive(true);
@@ -152,9 +152,9 @@ public class UI : MonoBehaviour
         // Time is held at zero for as long as the game-over panel stays active.
         if (gameOverPanel.activeSelf)
         {
-            flag = false;
+            running = false;
         }
-        if(flag)
+        if(running)
         {
             Time.timeScale = 1;
         }
