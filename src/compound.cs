@@ -37,22 +37,21 @@ public class compound : MonoBehaviour
         GetComponent<UI>().addScore(ID);
         //將ID升級並生成新的物件(指定位置)，最大就專為足球
         //生成粒子特效，小一號的物件出場粒子，持續1秒，foot :10
-        c2 = Instantiate(Resources.Load<GameObject>("Prefabs/juice" + ID.ToString()),
+        Instantiate(Resources.Load<GameObject>("Prefabs/juice" + ID.ToString()),
             mid + new Vector3(0, 0, -5), Quaternion.Euler(new Vector3(0, 0, 0)));
         ID++;
-        c1 = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
+        newFruit = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
             mid, Quaternion.Euler(new Vector3(0, 0, 0)));
         // Marked as grounded so that its first floor contact plays no landing sound.
-        c1.gameObject.GetComponent<colDetive>().hadGround();//只允許下面的有出場特效
+        newFruit.GetComponent<colDetive>().hadGround();//只允許下面的有出場特效
         // An ID 11 fruit made here never starts the game-over countdown.
         if (ID != 11)
         {
-            c1.gameObject.GetComponent<colDetive>().startCounting();
+            newFruit.GetComponent<colDetive>().startCounting();
         }
     }
 
-    private GameObject c1;
-    private GameObject c2;
+    private GameObject newFruit;
 
     // Update is called once per frame
     void Update()

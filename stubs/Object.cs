@@ -32,7 +32,6 @@ namespace UnityEngine
         internal float destroyIn = float.PositiveInfinity;
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
