@@ -38,10 +38,10 @@ public class compound : MonoBehaviour
         //將ID升級並生成新的物件(指定位置)，最大就專為足球
         //生成粒子特效，小一號的物件出場粒子，持續1秒，foot :10
         Instantiate(Resources.Load<GameObject>("Prefabs/juice" + ID.ToString()),
-            mid + new Vector3(0, 0, -5), Quaternion.Euler(new Vector3(0, 0, 0)));
+            mid + new Vector3(0, 0, -5), Quaternion.identity);
         ID++;
         newFruit = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
-            mid, Quaternion.Euler(new Vector3(0, 0, 0)));
+            mid, Quaternion.identity);
         // Marked as grounded so that its first floor contact plays no landing sound.
         newFruit.GetComponent<colDetive>().hadGround();//只允許下面的有出場特效
         // An ID 11 fruit made here never starts the game-over countdown.

@@ -33,7 +33,7 @@ public class newFruitScript : MonoBehaviour
             if (created == 0)
             {
                 c1 = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
-              new Vector3(0, 4.4f, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
+              new Vector3(0, 4.4f, 0), Quaternion.identity);
                 // The waiting fruit is held frozen at the top (y 4.4) so it does not fall while it
                 // is being aimed.
                 c1.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ |

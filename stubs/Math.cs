@@ -25,7 +25,7 @@ namespace UnityEngine
     /// <summary>Rotations are not kept by this stand-in.</summary>
     public struct Quaternion
     {
-        public static Quaternion Euler(Vector3 euler) => new Quaternion();
+        public static Quaternion identity => new Quaternion();
     }
 
     public static class Mathf

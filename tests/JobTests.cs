@@ -27,7 +27,7 @@ public class JobTests
     static int Count(string name) => Engine.Active.Count(o => o.name == name);
 
     static GameObject Spawn(string prefab, float x, float y) =>
-        Object.Instantiate(Resources.Load<GameObject>("Prefabs/" + prefab), new Vector3(x, y, 0), Quaternion.Euler(new Vector3(0, 0, 0)));
+        Object.Instantiate(Resources.Load<GameObject>("Prefabs/" + prefab), new Vector3(x, y, 0), Quaternion.identity);
 
     /// <summary>A started fruit held at one height.</summary>
     static GameObject Hold(int id, float y)
