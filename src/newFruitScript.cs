@@ -13,7 +13,7 @@ public class newFruitScript : MonoBehaviour
     /// highest weight is chosen.
     /// </summary>
     private float[] IDPoint = new float[5];
-    private GameObject c1;
+    private GameObject fruit;
 
     // Start is called before the first frame update
     void Start()
@@ -32,11 +32,11 @@ public class newFruitScript : MonoBehaviour
             //當點下去：
             if (created == 0)
             {
-                c1 = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
+                fruit = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
               new Vector3(0, 4.4f, 0), Quaternion.identity);
                 // The waiting fruit is held frozen at the top (y 4.4) so it does not fall while it
                 // is being aimed.
-                c1.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ |
+                fruit.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ |
                     RigidbodyConstraints.FreezeRotation;
                 created = 1;
             }
@@ -54,16 +54,16 @@ public class newFruitScript : MonoBehaviour
                 {
                     Anchor = finger + 3.633f * (1.0f * Screen.width / Screen.height) / 1.4514768f - 0.25f * (0.18f * ID);
                     // The fruit moves twice as far as the finger does.
-                    c1.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
+                    fruit.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
                 }
                 else if ((finger - Anchor) > (3.6336224f * (1.0f * Screen.width / Screen.height) / 1.4514768f - 0.25f * (0.18f * ID)))
                 {
                     Anchor = finger - 3.633f * (1.0f * Screen.width / Screen.height) / 1.4514768f + 0.25f * (0.18f * ID);
-                    c1.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
+                    fruit.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
                 }
                 else
                 {
-                    c1.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
+                    fruit.transform.position = new Vector3(2 * (finger - Anchor), 4.4f, 0);
                 }
                 // finger is updated after the position is set, so it reflects the previous frame's
                 // pointer.
@@ -73,9 +73,9 @@ public class newFruitScript : MonoBehaviour
             if (Input.GetMouseButtonUp(0))
             {
                 // Releasing the fruit lets it fall and spin, but only in the plane of the screen.
-                c1.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX |
+                fruit.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationX |
                     RigidbodyConstraints.FreezeRotationY;
-                c1.GetComponent<colDetive>().startCounting();
+                fruit.GetComponent<colDetive>().startCounting();
                 droped = 1;
                 timer = 0;
             }
