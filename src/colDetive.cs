@@ -56,18 +56,18 @@ public class colDetive : MonoBehaviour
     {
         if(started)
         {
-            int ID2 = 0;
+            int limitID = 0;
             // ID 11 is given a larger allowance, counted as 12.
             if(ID == 11)
             {
-                ID2 = 12;
+                limitID = 12;
             }
             else
             {
-                ID2 = ID;
+                limitID = ID;
             }
             // Larger fruits get a lower threshold; for ID 5 the warning line is 2.2 − 0.45 = 1.75.
-            if (transform.position.y > (2.2f - 0.09f * ID2))
+            if (transform.position.y > (2.2f - 0.09f * limitID))
             {
                 warningTimer -= Time.deltaTime;
                 if(warningTimer <= 0)
@@ -77,7 +77,7 @@ public class colDetive : MonoBehaviour
             }
             // Staying above the limit for 3 seconds in a row ends the game; dropping below it
             // resets the timer.
-            if (transform.position.y > (3.0f - 0.09f * ID2))
+            if (transform.position.y > (3.0f - 0.09f * limitID))
             {
                 gameoverTimer -= Time.deltaTime;
             }
