@@ -40,18 +40,18 @@ public class compound : MonoBehaviour
         Instantiate(Resources.Load<GameObject>("Prefabs/juice" + ID.ToString()),
             mid + new Vector3(0, 0, -5), Quaternion.identity);
         ID++;
-        newFruit = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
+        mergedFruit = Instantiate(Resources.Load<GameObject>("Prefabs/" + ID.ToString()),
             mid, Quaternion.identity);
         // Marked as grounded so that its first floor contact plays no landing sound.
-        newFruit.GetComponent<colDetive>().hadGround();//只允許下面的有出場特效
+        mergedFruit.GetComponent<colDetive>().hadGround();//只允許下面的有出場特效
         // An ID 11 fruit made here never starts the game-over countdown.
         if (ID != 11)
         {
-            newFruit.GetComponent<colDetive>().startCounting();
+            mergedFruit.GetComponent<colDetive>().startCounting();
         }
     }
 
-    private GameObject newFruit;
+    private GameObject mergedFruit;
 
     // Update is called once per frame
     void Update()
